@@ -18,6 +18,11 @@ public class partScr : MonoBehaviour
 
 	public bool buttonInterception;
 
+	private void Awake()
+	{
+		partScr.instance = this;
+	}
+
 	private void Start()
 	{
 	}
@@ -68,5 +73,16 @@ public class partScr : MonoBehaviour
 
 	public virtual void uU()
 	{
+	}
+
+	/// <summary>
+	/// Flips each object, as a checkpoint's loader does to rebuild the part's state.
+	/// </summary>
+	protected void switchAll(GameObject[] objs)
+	{
+		foreach (GameObject g in objs)
+		{
+			g.SetActive(!g.activeSelf);
+		}
 	}
 }
