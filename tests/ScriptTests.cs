@@ -98,6 +98,11 @@ public class ScriptTests : SceneTest
 		AssertPlace(1f, 1f, light.transform.position);
 		svet.gameObject.SendMessage("OnTriggerEnter2D", Player);
 		Assert.Equal(2, Played(10));
+		MyConst.isSound = false;
+		svet.refresh();
+		svet.gameObject.SendMessage("OnTriggerEnter2D", Player);
+		Assert.Equal(2, Played(10));
+		Assert.True(light.activeSelf);
 	}
 
 	[Fact]

@@ -128,6 +128,10 @@ public class TutorialTests : SceneTest
 		Assert.Equal((1, Say("text0_25")), (Played(6), Warning));
 		Drag(400f);
 		Assert.Equal(1, Played(6));
+		Host.Run(3f);
+		Assert.Equal(Say("text0_26"), Warning);
+		Host.Run(3f);
+		Assert.Equal("", Warning);
 		for (int hit = 2; hit <= 4; hit++)
 		{
 			Drag(-800f);
