@@ -126,7 +126,7 @@ public static class TutorialScene
 		st.arHelp.AddComponent<MovingScr>();
 		st.arPause = Make("arPause", t, false);
 		st.ram1 = Make("ram1", t, false);
-		Make("topLine", st.ram1.transform).transform.localScale = new Vector3(20f, 0.15f, 1f);
+		Make("topLine", st.ram1.transform).transform.localScale = new Vector3(19.5f, 0.15f, 1f);
 		st.ram2 = Make("ram2", t, false);
 		st.ram3 = Make("ram3", t, false);
 		st.ram4 = Make("ram4", t, false);

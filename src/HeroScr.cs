@@ -29,8 +29,16 @@ public class HeroScr : MonoBehaviour
 
 	private void FixedUpdate()
 	{
+		if (this.xSpeed != 0f)
+		{
+			this.walk();
+		}
+	}
+
+	private void walk()
+	{
 		// blockMove stops the walk unless setXSpeed was told to hold it.
-		if (this.xSpeed != 0f && (!this.blockMove || this.holdSpeed))
+		if (!this.blockMove || this.holdSpeed)
 		{
 			this.rb.velocity = new Vector2(this.xSpeed, this.rb.velocity.y);
 		}
@@ -71,7 +79,7 @@ public class HeroScr : MonoBehaviour
 	{
 		this.xSpeed = speed;
 		this.holdSpeed = hold;
-		this.rb.velocity = new Vector2(speed, this.rb.velocity.y);
+		this.walk();
 	}
 
 	public void goLeft()

@@ -27,6 +27,7 @@ public class StoryTests : SceneTest
 	{
 		Load(24001);
 		Assert.True(Part("part24").activeSelf);
+		Assert.False(StoryScr.instance.parts[0].activeSelf);
 		AssertPlace(91f, 47f, HeroScr.instance.getPlace());
 
 		Load(38);
@@ -111,11 +112,13 @@ public class StoryTests : SceneTest
 		Host.Run(61f);
 		story.save(5);
 		Assert.Equal(asked + 2, MyAdsScr.instance.asked);
-
-		PlayerPrefs.SetInt("donate", 1);
 		Host.Run(61f);
 		story.save(6);
+		Assert.Equal(asked + 2, MyAdsScr.instance.asked);
+
+		PlayerPrefs.SetInt("donate", 1);
 		story.save(7);
+		story.save(8);
 		Assert.Equal(asked + 2, MyAdsScr.instance.asked);
 	}
 
@@ -141,7 +144,7 @@ public class StoryTests : SceneTest
 	public void Skipping_follows_the_chains_and_loads_the_scene_for_the_next_code()
 	{
 		Load(0);
-		foreach ((int from, int to, string scene) in new[] { (7, 7001, "chapter0"), (7001, 8, "chapter0"), (11, 12, "chapter1"), (33001, 33002, "chapter1"), (33005, 36, "chapter2"), (40001, 41, "chapter2"), (45, 46, "chapter3") })
+		foreach ((int from, int to, string scene) in new[] { (7, 7001, "chapter0"), (7001, 8, "chapter0"), (33, 33001, "chapter1"), (11, 12, "chapter1"), (33001, 33002, "chapter1"), (33005, 36, "chapter2"), (40001, 41, "chapter2"), (45, 46, "chapter3") })
 		{
 			MyConst.nowLevel = from;
 			Time.timeScale = 0.5f;

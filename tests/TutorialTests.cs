@@ -142,6 +142,13 @@ public class TutorialTests : SceneTest
 		Assert.False(st.ram1.activeSelf || st.ram4.activeSelf);
 		Assert.True(st.ramkaBoom.activeSelf);
 		Assert.Equal("music2", Music.clip.name);
+
+		st.arHelp.SetActive(false);
+		Drag(2000f);
+		Assert.Equal(10, PlayerPrefs.GetInt("save"));
+		Host.Run(1f);
+		Assert.Equal(21f, CameraFollowScr.instance.getPos().y);
+		Assert.True(st.arHelp.activeSelf);
 		Input.mouseHeld = false;
 	}
 
@@ -155,7 +162,7 @@ public class TutorialTests : SceneTest
 		Assert.True(st.dopText.activeSelf && st.dopBlock.activeSelf && st.portal.activeSelf);
 		Host.Run(1f);
 		AssertPlace(-27f, 18f, HeroScr.instance.getPlace());
-		HeroScr.instance.setPlace(-20f, 9f);
+		HeroScr.instance.setPlace(-25f, 9f);
 		Host.Step();
 		Assert.Equal(Say("text0_10"), st.dopText.GetComponent<TextMesh>().text);
 		Assert.False(st.dopBlock.activeSelf);
@@ -175,14 +182,14 @@ public class TutorialTests : SceneTest
 		Assert.True(HeroScr.instance.blockMove);
 		Assert.Equal((0f, 0f, 0f), (HeroScr.instance.getRb().velocity.x, HeroScr.instance.getRb().velocity.y, HeroScr.instance.getRb().gravityScale));
 		Host.Step();
-		Assert.Equal(19f, line.localScale.x);
+		Assert.Equal(18.5f, line.localScale.x);
 		Host.Run(3f);
 		Assert.Equal((0f, -3.6f), (line.localScale.x, st.pauseGO.transform.localPosition.y));
 		st.clkResume2();
 		Assert.False(HeroScr.instance.blockMove);
 		Assert.Equal(1f, HeroScr.instance.getRb().gravityScale);
 		Host.Run(3f);
-		Assert.Equal((20f, 0f), (line.localScale.x, st.pauseGO.transform.localPosition.y));
+		Assert.Equal((19.5f, 0f), (line.localScale.x, st.pauseGO.transform.localPosition.y));
 	}
 
 	[Fact]
@@ -201,6 +208,7 @@ public class TutorialTests : SceneTest
 			Assert.True(st.ramka3.activeSelf && st.acsel.activeSelf);
 			Assert.False(st.ram2.activeSelf || st.obj7Switch[1].activeSelf);
 			Assert.Equal(12f, Camera.main.orthographicSize);
+			Assert.Equal(st.ram2.transform.localScale.x / 2f, st.ramka3.transform.GetChild(0).localPosition.y);
 		}
 		Assert.Equal(":)", St4.level1text.getTM().text);
 
