@@ -110,6 +110,7 @@ namespace UnityEngine
             sceneToLoad = null;
             Time.timeScale = 1f;
             Input.mouseHeld = Input.wasHeld = false;
+            Input.mousePosition = Input.acceleration = Vector3.zero;
             Physics2D.gravity = new Vector2(0f, -9.81f);
             PlayerPrefs.DeleteAll();
             SceneManager.Reset();

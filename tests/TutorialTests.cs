@@ -89,7 +89,6 @@ public class TutorialTests : SceneTest
 		Assert.InRange(HeroScr.instance.getX(), -7.5f, -7.4f);
 		Assert.Equal(Say("pretext0_7_10"), St4.level1text.getTM().text);
 		Host.Run(4f);
-		Input.acceleration = Vector3.zero;
 		Host.Step();
 		Assert.Equal(0, StoryScr.instance.nowLevel);
 		AssertPlace(-8.5f, 0.3f, HeroScr.instance.getPlace());
@@ -106,7 +105,6 @@ public class TutorialTests : SceneTest
 		Host.Step();
 		Host.Step();
 		Assert.Equal(0f, HeroScr.instance.getRb().velocity.y);
-		Input.acceleration = Vector3.zero;
 	}
 
 	private static void Drag(float pixelsDown)
@@ -149,7 +147,6 @@ public class TutorialTests : SceneTest
 		Host.Run(1f);
 		Assert.Equal(21f, CameraFollowScr.instance.getPos().y);
 		Assert.True(st.arHelp.activeSelf);
-		Input.mouseHeld = false;
 	}
 
 	[Fact]
