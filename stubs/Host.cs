@@ -74,7 +74,7 @@ namespace UnityEngine
             {
                 if (Live(s)) Call(s, "FixedUpdate", null);
             }
-            foreach (Rigidbody2D rb in objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<Rigidbody2D>().ToList())
+            foreach (Rigidbody2D rb in Active<Rigidbody2D>().ToList())
             {
                 rb.transform.position += (Vector3)(rb.velocity * Time.deltaTime);
             }
@@ -134,6 +134,8 @@ namespace UnityEngine
             go.destroyed = true;
             go.components.ForEach(c => c.destroyed = true);
         }
+
+        internal static IEnumerable<T> Active<T>() => objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>();
 
         private static bool Live(MonoBehaviour s) => !s.destroyed && s.awoken && s.enabled && s.gameObject.activeInHierarchy;
 
