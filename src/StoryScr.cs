@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -507,8 +506,7 @@ public class StoryScr : MonoBehaviour
 		// other start spot.
 		case 70:
 		{
-			Scene activeScene = SceneManager.GetActiveScene();
-			if (activeScene.name == "chapter3")
+			if (SceneManager.GetActiveScene().name == "chapter3")
 			{
 				if (MyConst.flag70)
 				{
@@ -740,42 +738,42 @@ public class StoryScr : MonoBehaviour
 
 	public bool moreThan(int lvl1, int lvl2)
 	{
-		float num = -1f;
-		float num2 = -1f;
+		float scaled1;
+		float scaled2;
 		if (lvl1 > 1000)
 		{
-			num = lvl1 / 1000f;
+			scaled1 = lvl1 / 1000f;
 		}
 		else
 		{
-			num = (float)lvl1;
+			scaled1 = lvl1;
 		}
 		if (lvl2 > 1000)
 		{
-			num2 = lvl2 / 1000f;
+			scaled2 = lvl2 / 1000f;
 		}
 		else
 		{
-			num2 = (float)lvl2;
+			scaled2 = lvl2;
 		}
-		return num > num2;
+		return scaled1 > scaled2;
 	}
 
 	public bool moreThan(int ask_lvl)
 	{
 		// This overload compares this.nowLevel, not the global, with plain levels scaled by 1000:
 		// 24 becomes 24000, below 24001.
-		float num = (float)this.nowLevel;
-		float num2 = (float)ask_lvl;
-		if (num < 1000f)
+		float now_scaled = this.nowLevel;
+		float ask_scaled = ask_lvl;
+		if (now_scaled < 1000f)
 		{
-			num *= 1000f;
+			now_scaled *= 1000f;
 		}
-		if (num2 < 1000f)
+		if (ask_scaled < 1000f)
 		{
-			num2 *= 1000f;
+			ask_scaled *= 1000f;
 		}
-		return num > num2;
+		return now_scaled > ask_scaled;
 	}
 
 	public void saveTime()
@@ -795,15 +793,15 @@ public class StoryScr : MonoBehaviour
 	public bool moreThanOrEq(int s_lvl)
 	{
 		// Uses the global level; 12 becomes 12000, so 7001 counts as below it.
-		int num = MyConst.nowLevel;
-		if (num < 1000)
+		int now_scaled = MyConst.nowLevel;
+		if (now_scaled < 1000)
 		{
-			num *= 1000;
+			now_scaled *= 1000;
 		}
 		if (s_lvl < 1000)
 		{
 			s_lvl *= 1000;
 		}
-		return num >= s_lvl;
+		return now_scaled >= s_lvl;
 	}
 }
