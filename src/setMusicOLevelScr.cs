@@ -17,36 +17,36 @@ public class setMusicOLevelScr : MonoBehaviour
 
 	private void Start()
 	{
-		int num = MyConst.nowLevel;
-		int num2 = 0;
+		int lvl = MyConst.nowLevel;
+		int musicId = 0;
 		// Plain levels are scaled by 1000, so a sub-checkpoint such as 34001 sorts after 34
 		// (34000) and before 35.
-		if (num < 1000)
+		if (lvl < 1000)
 		{
-			num *= 1000;
+			lvl *= 1000;
 		}
 		// The last entry not above the level wins, so fromLevel must be ascending; with no match,
 		// index 0 is used.
 		for (int i = 0; i < this.fromLevel.Length; i++)
 		{
-			int num3 = this.fromLevel[i];
-			if (num3 < 1000)
+			int fromLvl = this.fromLevel[i];
+			if (fromLvl < 1000)
 			{
-				num3 *= 1000;
+				fromLvl *= 1000;
 			}
-			if (num3 <= num)
+			if (fromLvl <= lvl)
 			{
-				num2 = i;
+				musicId = i;
 			}
 		}
 		// music needs an entry for every fromLevel index; a null entry clears the music.
-		if (this.music[num2] == null)
+		if (this.music[musicId] == null)
 		{
 			MusicScr.instance.clean();
 		}
 		else
 		{
-			MusicScr.instance.setMusic(this.music[num2]);
+			MusicScr.instance.setMusic(this.music[musicId]);
 		}
 		if (MyConst.isMusic)
 		{
