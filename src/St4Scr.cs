@@ -41,7 +41,7 @@ public class St4Scr : MonoBehaviour
 
     private int pauseflag;
 
-    private int l8m;
+    private int stage8Mode;
 
     private int st9count;
 
@@ -58,14 +58,14 @@ public class St4Scr : MonoBehaviour
 
     private Vector3 vec;
 
-    private bool flag9, lf;
+    private bool flag9, invokesCancelled;
 
     private bool flag9_udar;
     private bool lvl10 = true;
     private float niz_y = -1f;
-    private float dy, piw;
+    private float dy, worldPerPixel;
     private float spd_cam = 0.3f;
-    private bool an1 = true;
+    private bool frameIntact = true;
 
     // Start is called before  the first frame update
     private void Start()
@@ -97,14 +97,15 @@ public class St4Scr : MonoBehaviour
 
     private AcselScr acsAs;
 
-    private float ttt1 = 3;
+    private float textDelay = 3;
 
     public GameObject lastBlock, endAnim;
 
     // Update is called once per frame
     private void Update()
     {
-        // Stage 70 skips every per-frame rule below, the flag9 and lf checks included.
+        // Stage 70 skips every per-frame rule below, the flag9 and invokesCancelled checks
+        // included.
         if (StoryScr.instance.nowLevel == 70)
         {
 
@@ -121,7 +122,7 @@ public class St4Scr : MonoBehaviour
                 // World units per screen pixel, found as the world distance between two screen
                 // points one pixel apart; it is measured again on each press so that a change in
                 // camera zoom is picked up.
-                piw = Camera.main.ScreenToWorldPoint(new Vector3(0,1,0)).y - Camera.main.ScreenToWorldPoint(new Vector3(0, 0, 0)).y;
+                worldPerPixel = Camera.main.ScreenToWorldPoint(new Vector3(0,1,0)).y - Camera.main.ScreenToWorldPoint(new Vector3(0, 0, 0)).y;
 
                 mvec = Input.mousePosition;
 
@@ -152,7 +153,7 @@ public class St4Scr : MonoBehaviour
                 // Example: 40 px × 0.01 × 0.3 = 0.12 units.
                 dy = dy - mvec.y;
 
-                dy = dy * piw * spd_cam;
+                dy = dy * worldPerPixel * spd_cam;
 
                 float ny = CameraFollowScr.instance.transform.position.y + dy;
                 
@@ -230,12 +231,12 @@ public class St4Scr : MonoBehaviour
                 if (st9count >= 4)
                 {
                     // On the fourth hit the frame is broken: the frames are hidden, the pause is
-                    // undone, and the lowest camera y is opened to -14. The an1 flag makes sure
-                    // this runs only once.
-                    if (CameraFollowScr.instance.getBotWC() >= ram4.transform.position.y - 0.2f && an1)
+                    // undone, and the lowest camera y is opened to -14. The frameIntact flag makes
+                    // sure this runs only once.
+                    if (CameraFollowScr.instance.getBotWC() >= ram4.transform.position.y - 0.2f && frameIntact)
                     {
                         SoundBarScr.instance.play(7);
-                        an1 = false;
+                        frameIntact = false;
                         ramkaBoom.SetActive(true);
                         ram1.SetActive(false);
                         ram2.SetActive(false);
@@ -308,11 +309,11 @@ public class St4Scr : MonoBehaviour
 
         // The first time the hero goes above y 22, every pending Invoke on this component is
         // cancelled. This stops the timed text and camera calls from older stages.
-        if (!lf)
+        if (!invokesCancelled)
         {
             if (HeroScr.instance.getY() > 22)
             {
-                lf = true;
+                invokesCancelled = true;
                 CancelInvoke();
             }
         }
@@ -364,20 +365,20 @@ public class St4Scr : MonoBehaviour
         {
             if (HeroScr.instance.getY() > 9.8f)
             {
-                // l8m keeps setMode from being called every physics step. The mode is changed only
-                // when the hero crosses y 9.8 in either direction.
-                if (l8m == 0)
+                // stage8Mode keeps setMode from being called every physics step. The mode is
+                // changed only when the hero crosses y 9.8 in either direction.
+                if (stage8Mode == 0)
                 {
                     acsel.GetComponent<AcselScr>().setMode(1);
-                    l8m = 1;
+                    stage8Mode = 1;
                 }
             }
             else
             {
-                if (l8m == 1)
+                if (stage8Mode == 1)
                 {
                     acsel.GetComponent<AcselScr>().setMode(0);
-                    l8m = 0;
+                    stage8Mode = 0;
                 }
             }
         }
@@ -485,7 +486,7 @@ public class St4Scr : MonoBehaviour
 
 
 
-    private bool fup;
+    private bool upBroken;
     private int brokes;
     private float w0scale;
 
@@ -738,13 +739,13 @@ public class St4Scr : MonoBehaviour
     }
     /// <summary>
     /// Puts the four frame objects just outside the camera edges, offset by 0.1. With flagc set,
-    /// the top and bottom are pulled 1 unit inward. b1 is the height of the frame, and the side
-    /// pieces are made 0.5% longer than it.
+    /// the top and bottom are pulled 1 unit inward. The side pieces are made 0.5% longer than
+    /// frameHeight.
     /// </summary>
     public void createCam(bool flagc = false)
     { 
 
-        float b1 = 0;
+        float frameHeight = 0;
         ram1.SetActive(true);
         ram2.SetActive(true);
         ram3.SetActive(true);
@@ -757,7 +758,7 @@ public class St4Scr : MonoBehaviour
             vec.y--;
         }
         ram1.transform.position = vec;
-        b1 = vec.y;
+        frameHeight = vec.y;
         vec = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width / 2, 0, 0));
         vec.z = 0;
         vec.y -= 0.1f;
@@ -766,21 +767,21 @@ public class St4Scr : MonoBehaviour
             vec.y++;
         }
         ram4.transform.position = vec;
-        b1 -= vec.y;
+        frameHeight -= vec.y;
         vec = Camera.main.ScreenToWorldPoint(new Vector3(0, Screen.height / 2, 0));
         vec.z = 0;
         vec.x -= 0.1f;
         ram3.transform.position = vec;
         if (flagc)
         {
-            b1 -= 1;
+            frameHeight -= 1;
         }
-        ram3.transform.localScale = new Vector3(b1 * 1.005f, 0.15f, 1);
+        ram3.transform.localScale = new Vector3(frameHeight * 1.005f, 0.15f, 1);
         vec = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height / 2, 0));
         vec.z = 0;
         vec.x += 0.1f;
         ram2.transform.position = vec;
-        ram2.transform.localScale = new Vector3(b1 * 1.005f, 0.15f, 1);
+        ram2.transform.localScale = new Vector3(frameHeight * 1.005f, 0.15f, 1);
         CameraFollowScr.instance.changeScale(12);
     }
 
@@ -827,9 +828,9 @@ public class St4Scr : MonoBehaviour
     {
         if (gon == "up")
         {
-            fup = true;
+            upBroken = true;
         }
-        if (!fup)
+        if (!upBroken)
         {
             if (gon == "right")
             {
@@ -860,7 +861,7 @@ public class St4Scr : MonoBehaviour
     {
         // The text sequence for stage 7: the same line is shown three times, larger and louder
         // each time, with a blank between. Then text7 plays, followed by four more lines offset by
-        // ttt1 seconds.
+        // textDelay seconds.
         SoundBarScr.instance.play(2,0.5f);
         warningText.GetComponent<LocTextScr>().setText("pretext0_7");
         Invoke("pretext7_clear", 2);
@@ -874,13 +875,13 @@ public class St4Scr : MonoBehaviour
         Invoke("text7", 8);
 
 
-        Invoke("pretext0_7_1", 10 + ttt1);
+        Invoke("pretext0_7_1", 10 + textDelay);
 
-        Invoke("pretext0_7_4", 14 + ttt1);
+        Invoke("pretext0_7_4", 14 + textDelay);
 
-        Invoke("pretext0_7_2", 17 + ttt1);
+        Invoke("pretext0_7_2", 17 + textDelay);
 
-        Invoke("pretext0_7_3", 20 + ttt1);
+        Invoke("pretext0_7_3", 20 + textDelay);
 
 
     }
