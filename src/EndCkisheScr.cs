@@ -15,7 +15,7 @@ public class EndCkisheScr : MonoBehaviour
 
 	public SpriteRenderer sr2;
 
-	private bool flaga;
+	private bool animStarted;
 
 	public GameObject pe;
 
@@ -54,13 +54,13 @@ public class EndCkisheScr : MonoBehaviour
 				this.clr.a = 1f - this.alp;
 				this.sr1.color = this.clr;
 				this.sr2.color = this.clr;
-				// Past x 14 alp turns negative; flaga keeps the animation and zoom from starting
-				// more than once.
-				if (this.alp < 0f && !this.flaga)
+				// Past x 14 alp turns negative; animStarted keeps the animation and zoom from
+				// starting more than once.
+				if (this.alp < 0f && !this.animStarted)
 				{
 					base.Invoke("startAnim", 1f);
 					Camera.main.GetComponent<CameraScr>().setSize(10f);
-					this.flaga = true;
+					this.animStarted = true;
 				}
 			}
 		}
